@@ -70,10 +70,10 @@ public partial class frontFrigo : UserControl
 
         setLanguage(myLang);
 
-        if (FF_Connected == FRIGOBUS_CONNECTION_RESULT.OK)
+        if (FF_Connected == FRIGOBUS_CONNECTION_RESULT.ACK)
         {
             UInt16 scartoT = 0;
-            frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.DEVICE_TYPE, 2);
+            frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.MISC_T06_TIPO_FRIGO, 2);
             if (resData0.getValid())
                 scartoT = (UInt16)resData0.getData();
 
@@ -151,7 +151,7 @@ public partial class frontFrigo : UserControl
             labTemp.Text  = "- - -";
             labAlm.Text    = "No Info";
             labUpd.Text   = "- - -";
-            FF_ALM_MASK    = FRIGOBUS_AA_TYPE.NO_ALARM_ACTIVE;
+            FF_ALM_MASK    = FRIGOBUS_AA_TYPE.AA_OK_NO_ALM;
             btnDetails.Enabled = false;
         }
         // Get Serial Number/Easy Name
@@ -166,7 +166,7 @@ public partial class frontFrigo : UserControl
         bool ret = true;
 
         // Only whether the read succeeds matters here; the value itself is not checked.
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.DEVICE_TYPE,2);
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.MISC_T06_TIPO_FRIGO,2);
         if (resData0.getValid())
         {
             Int16 scartoT = (Int16)resData0.getData();
@@ -193,7 +193,7 @@ public partial class frontFrigo : UserControl
 
         // Lettura temperatura
         fAct  = isFahreneitTemp();
-        tempord = getTEMP(FRIGOBUS_ID.AIR_TEMP, fAct);
+        tempord = getTEMP(FRIGOBUS_ID.NUM_S1TEMP_DC, fAct);
         if (tempord != "")
         {
             labTemp.Text = tempord;
@@ -211,7 +211,7 @@ public partial class frontFrigo : UserControl
 
         // Check allarmi
         actAlarm = isAlarmActive();
-        if (actAlarm == FRIGOBUS_ALM_STATUS.ALARM_ON)
+        if (actAlarm == FRIGOBUS_ALM_STATUS.ALARM_ACTIVE)
         {
             // Qualcosa e' in allarme
             labAlm.Text  = L16;
@@ -326,12 +326,12 @@ public partial class frontFrigo : UserControl
     {
         bool ret = false;
 
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.TEMP_UNITS );
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.MISC_T02_CELSIUS_FAHRENEIT );
         if (resData0.getValid())
         {
             UInt16 resOut = (UInt16)resData0.getData();
             FRIGOBUS_TEMP_UNIT answerUnit = (FRIGOBUS_TEMP_UNIT)resOut;
-            if (answerUnit == FRIGOBUS_TEMP_UNIT.FAHRENEIT)
+            if (answerUnit == FRIGOBUS_TEMP_UNIT.UNIT_FAHRENEIT)
                 ret = true;
             else
                 ret = false;
@@ -347,7 +347,7 @@ public partial class frontFrigo : UserControl
     {
         string ret = "";
 
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.SINGLE1_CONDENSED_S_VC );
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.NUM_S1CONDSVC_MIN );
         if (resData0.getValid())
         {
             UInt32 resOut = (UInt32)resData0.getData();
@@ -362,29 +362,29 @@ public partial class frontFrigo : UserControl
         FRIGOBUS_ALM_STATUS ret;
         FRIGOBUS_AA_TYPE answSt;
 
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.ACTIVE_ALM_TYPES);
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.NUM_ALARM);
         if (resData0.getValid())
         {
             UInt16 resOut = (UInt16)resData0.getData();
             answSt = (FRIGOBUS_AA_TYPE)resOut;
-            if (answSt == FRIGOBUS_AA_TYPE.NO_ALARM_ACTIVE)
+            if (answSt == FRIGOBUS_AA_TYPE.AA_OK_NO_ALM)
             {
                 // No allarme attivo
                 if (FF_almSeen == false)
                 {
                     // Ultimo allarme non letto
-                    ret = FRIGOBUS_ALM_STATUS.LAST_NOT_SEEN;
+                    ret = FRIGOBUS_ALM_STATUS.ALARM_TAMPER;
                 }
                 else
                 {
                     ret = FRIGOBUS_ALM_STATUS.NO_ALARM;
-                    FF_ALM_MASK = FRIGOBUS_AA_TYPE.NO_ALARM_ACTIVE;
+                    FF_ALM_MASK = FRIGOBUS_AA_TYPE.AA_OK_NO_ALM;
                 }
             }
             else
             {
                 // Allarme attivo
-                ret = FRIGOBUS_ALM_STATUS.ALARM_ON;
+                ret = FRIGOBUS_ALM_STATUS.ALARM_ACTIVE;
                 // Alarm bits are ORed in and kept across polls. The mask is cleared only once no
                 // alarm is active and the user has cleared alarms in the details dialog.
                 FF_ALM_MASK = FF_ALM_MASK | answSt;
@@ -443,7 +443,7 @@ public partial class frontFrigo : UserControl
     {
         string ret = "";
 
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.DEVICE_SERI );
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.STR_DEVICE_ID );
         if (resData0.getValid())
         {
             ret = (string)resData0.getData();
@@ -456,7 +456,7 @@ public partial class frontFrigo : UserControl
     {
         string ret = "";
 
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.DEVICE_ID);
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.STR_DEVICE_ID);
         if (resData0.getValid())
         {
             ret = (string)resData0.getData();
@@ -468,7 +468,7 @@ public partial class frontFrigo : UserControl
     {
         string ret = "";
 
-        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.DEVICE_MODEL);
+        frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.STR_DEVICE_MODEL);
         if (resData0.getValid())
         {
             ret = (string)resData0.getData();
