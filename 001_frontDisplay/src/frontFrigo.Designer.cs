@@ -63,7 +63,7 @@ namespace frontDisplay
             this.labTemp.Font = new System.Drawing.Font("Microsoft Sans Serif", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labTemp.Location = new System.Drawing.Point(158, 89);
             this.labTemp.Name = "labTemp";
-            this.labTemp.Size = new System.Drawing.Size(125, 31);
+            this.labTemp.Size = new System.Drawing.Size(125, 35);
             this.labTemp.TabIndex = 1;
             this.labTemp.Text = "labTemp";
             this.labTemp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;

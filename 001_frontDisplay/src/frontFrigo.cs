@@ -169,7 +169,7 @@ public partial class frontFrigo : UserControl
         frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.MISC_T06_TIPO_FRIGO,2);
         if (resData0.getValid())
         {
-            Int16 scartoT = (Int16)resData0.getData();
+            UInt16 scartoT = (UInt16)resData0.getData();
         }
         else
         {

@@ -120,14 +120,14 @@ namespace modbus_lib
         private bool createSocket(String ip)
         {
             bool myBool = true;
-            Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream,ProtocolType.Tcp);
-            IPAddress ipAdd = IPAddress.Parse(ip);
-            IPEndPoint remoteEP = new IPEndPoint(ipAdd, portMDB);
             //crea un nuovo socket
             if (myBool)
             {
                 try//trying to connect
                 {
+                    Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream,ProtocolType.Tcp);
+                    IPAddress ipAdd = IPAddress.Parse(ip);
+                    IPEndPoint remoteEP = new IPEndPoint(ipAdd, portMDB);
                     mdbSocket = null;
                     mdbSocket = new TcpClient();
                     IAsyncResult result = mdbSocket.BeginConnect(ip, portMDB,null,null);
