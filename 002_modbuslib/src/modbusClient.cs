@@ -387,7 +387,8 @@ namespace modbus_lib
 
         /// <summary>
         /// Skips the 6-byte header, the unit and the function bytes, then reads one count byte and
-        /// that many data bytes. Read timeouts surface as exceptions to the caller.
+        /// that many data bytes. Read timeouts and a closed connection surface as exceptions to the
+        /// caller.
         /// </summary>
         private Byte[] getCommandResponse()
         {
@@ -403,7 +404,10 @@ namespace modbus_lib
             mdbStream.Read(rLength, 0, 2);//la prossima parte è il resto della lunghezza della risposta,qui per ora ci schifiamo
             mdbStream.ReadByte();//device id
             mdbStream.ReadByte();//read function
-            length = (Byte)mdbStream.ReadByte();//obtain length re
+            int got = mdbStream.ReadByte();//obtain length re
+            // -1 is the end of the stream: the device has closed the connection.
+            if (got < 0) throw new IOException("connection closed by the device");
+            length = (Byte)got;
 
             byte[] data = new byte[length];
 
