@@ -569,7 +569,7 @@ public partial class frontFrigo : UserControl
 
     private void btnClose_Click(object sender, EventArgs e)
     {
-        DialogResult ret = MessageBox.Show(M13, M12, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+        DialogResult ret = MessageBox.Show(M12, M13, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
         if (ret == System.Windows.Forms.DialogResult.Yes)
         {
             closing(this.Name);
