@@ -32,7 +32,6 @@ namespace frigoDevice
         public frigoSlave()
         {
             listener = new TcpListener(IPAddress.Loopback, 502);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             new Thread(acceptLoop) { IsBackground = true }.Start();
         }
