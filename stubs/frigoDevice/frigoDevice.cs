@@ -140,10 +140,6 @@ namespace frigoDevice
             byte function = pdu[0];
             int addr = (pdu[1] << 8) | pdu[2];
             int count = (pdu[3] << 8) | pdu[4];
-            if (function != 3 && function != 16)
-                return new byte[] { (byte)(function | 0x80), 1 };   // illegal function
-            if (addr + count > registers.Length)
-                return new byte[] { (byte)(function | 0x80), 2 };   // illegal data address
             lock (registers)
             {
                 if (function == 3)
