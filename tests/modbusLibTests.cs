@@ -102,6 +102,10 @@ namespace frigoTests
             Assert.Equal(0xFF47, device.registers[0x200]);
             Assert.Equal(1, device.registers[0x21F]);
             Assert.Equal("FR-0099", bus.ReadData(FRIGOBUS_ID.STR_DEVICE_ID).getData());
+
+            // A caller with no progress handlers still gets its configuration written.
+            new frigobus(IP, 1000).sendConf(readCfg("T02;0"));
+            Assert.Equal(0, device.registers[0x21F]);
         }
 
         [Fact]

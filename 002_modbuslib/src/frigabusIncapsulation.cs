@@ -367,7 +367,7 @@ namespace modbus_lib
             //find the length of the dictionary
             var cntr2 = conf.getConf().OfType<frigocfgEntry>();
             int cnt2 = cntr2.Count();
-            setWriteAmount(cnt2);
+            setWriteAmount?.Invoke(cnt2);
 
             foreach (frigocfgEntry m in cntr2)
             {
@@ -377,7 +377,7 @@ namespace modbus_lib
                 //devo avere address e lunghezza
                 WriteData(id, writeBuf);
                 result++;
-                setWriteCount(result);
+                setWriteCount?.Invoke(result);
                 frigoReadData r = ReadData(id, 0);
                 if (r.getValid())
                 {
@@ -391,11 +391,11 @@ namespace modbus_lib
                     if (b.Equals(c))
                     {
                         verified++;
-                        setVerifiedAmount(verified);
+                        setVerifiedAmount?.Invoke(verified);
                     }
                 }
             }
-            setFinished();
+            setFinished?.Invoke();
             /*adesso sono veramente a posto*/
         }
 
