@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using frigoDevice;
 using modbus_lib;
 using Xunit;
 
@@ -56,6 +57,23 @@ namespace frigoTests
             Assert.True(bus.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
             device.stop();
             Assert.False(bus.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
+        }
+
+        [Fact]
+        public void ReadAndWriteReconnectAfterAFailedFirstConnect()
+        {
+            device.stop();
+            frigobus writer = new frigobus(IP, 1000);
+            frigobus reader = new frigobus(IP, 1000);
+            new frigobus("abc", 1000).WriteData(FRIGOBUS_ID.NUM_C01_TN_BT_2_DC, new byte[] { 0xFF, 0x47 });
+            device = new frigoSlave();
+
+            // The first call fails and reconnects; the next one goes through.
+            writer.WriteData(FRIGOBUS_ID.NUM_C01_TN_BT_2_DC, new byte[] { 0xFF, 0x47 });
+            writer.WriteData(FRIGOBUS_ID.NUM_C01_TN_BT_2_DC, new byte[] { 0xFF, 0x47 });
+            Assert.Equal(0xFF47, device.registers[0x200]);
+            Assert.False(reader.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
+            Assert.True(reader.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
         }
 
         [Fact]

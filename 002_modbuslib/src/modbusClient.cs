@@ -206,7 +206,8 @@ namespace modbus_lib
                     readBuf = null;
                     validread =false;
                     mdbSocket.Close();
-                    mdbStream.Dispose();
+                    // No stream yet when the first connection failed.
+                    mdbStream?.Dispose();
                     createSocket(this.deviceIP);
                 }
 
@@ -215,8 +216,10 @@ namespace modbus_lib
             {
                 readBuf = null;
                 validread = false;
-                mdbSocket.Close();
-                mdbStream.Dispose();
+                // Null when the first connection failed before the socket (malformed IP) or the
+                // stream was made.
+                mdbSocket?.Close();
+                mdbStream?.Dispose();
                 createSocket(this.deviceIP);
             }
 
@@ -253,7 +256,7 @@ namespace modbus_lib
                     readBuf = null;
                     validread = false;
                     mdbSocket.Close();
-                    mdbStream.Dispose();
+                    mdbStream?.Dispose();
                     createSocket(this.deviceIP);
 
                 }
