@@ -389,9 +389,10 @@ namespace modbus_lib
         }//funzione per costruire il modbus command da mandare via
 
         /// <summary>
-        /// Skips the 6-byte header, the unit and the function bytes, then reads one count byte and
-        /// that many data bytes. Read timeouts and a closed connection surface as exceptions to the
-        /// caller.
+        /// Skips the 6-byte header and the unit byte, reads the function byte, then one count byte
+        /// and that many data bytes. A write (function 16) answer has no count byte: its 4 bytes of
+        /// address and register count are returned. Read timeouts and a closed connection surface
+        /// as exceptions to the caller.
         /// </summary>
         private Byte[] getCommandResponse()
         {
@@ -406,8 +407,8 @@ namespace modbus_lib
             mdbStream.Read(protoID, 0, 2);
             mdbStream.Read(rLength, 0, 2);//la prossima parte è il resto della lunghezza della risposta,qui per ora ci schifiamo
             mdbStream.ReadByte();//device id
-            mdbStream.ReadByte();//read function
-            int got = mdbStream.ReadByte();//obtain length re
+            int function = mdbStream.ReadByte();//read function
+            int got = function == 0x10 ? 4 : mdbStream.ReadByte();//obtain length re
             // -1 is the end of the stream: the device has closed the connection.
             if (got < 0) throw new IOException("connection closed by the device");
             length = (Byte)got;
