@@ -392,7 +392,8 @@ namespace modbus_lib
         /// Skips the 6-byte header and the unit byte, reads the function byte, then one count byte
         /// and that many data bytes. A write (function 16) answer has no count byte: its 4 bytes of
         /// address and register count are returned. Read timeouts and a closed connection surface
-        /// as exceptions to the caller.
+        /// as exceptions to the caller. Each part is read whole, even when the answer arrives in
+        /// pieces.
         /// </summary>
         private Byte[] getCommandResponse()
         {
@@ -403,9 +404,9 @@ namespace modbus_lib
 
             byte length = 0;
 
-            mdbStream.Read(transID, 0, 2);//leggo i primi due byte,poi lo sputo dove di dovere
-            mdbStream.Read(protoID, 0, 2);
-            mdbStream.Read(rLength, 0, 2);//la prossima parte è il resto della lunghezza della risposta,qui per ora ci schifiamo
+            readAll(transID);//leggo i primi due byte,poi lo sputo dove di dovere
+            readAll(protoID);
+            readAll(rLength);//la prossima parte è il resto della lunghezza della risposta,qui per ora ci schifiamo
             mdbStream.ReadByte();//device id
             int function = mdbStream.ReadByte();//read function
             int got = function == 0x10 ? 4 : mdbStream.ReadByte();//obtain length re
@@ -415,10 +416,20 @@ namespace modbus_lib
 
             byte[] data = new byte[length];
 
-            mdbStream.Read(data, 0, length);//prova a ricevere
+            readAll(data);//prova a ricevere
             return data;//restituiscilo al mittente
 
         }//prende il responso di una richiesta di lettura dopo una write
+
+        /// <summary>
+        /// Legge esattamente buf.Length byte: Read returns what has arrived so far, which can be less.
+        /// </summary>
+        private void readAll(byte[] buf)
+        {
+            for (int got = 0, n; got < buf.Length; got += n)
+                if ((n = mdbStream.Read(buf, got, buf.Length - got)) <= 0)
+                    throw new IOException("connection closed by the device");
+        }
 
 
 
