@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using frigoDevice;
 using modbus_lib;
@@ -66,6 +68,14 @@ namespace frigoTests
             frigobus writer = new frigobus(IP, 1000);
             frigobus reader = new frigobus(IP, 1000);
             new frigobus("abc", 1000).WriteData(FRIGOBUS_ID.NUM_C01_TN_BT_2_DC, new byte[] { 0xFF, 0x47 });
+            // A host whose queue is full drops the connection request: the connect times out.
+            TcpListener full = new TcpListener(IPAddress.Loopback, 502);
+            full.Start(0);
+            TcpClient queued = new TcpClient(IP, 502);
+            frigobus timedOut = new frigobus(IP, 1000);
+            Assert.Equal(FRIGOBUS_CONNECTION_RESULT.NACK, timedOut.getConnectionResult());
+            queued.Close();
+            full.Stop();
             device = new frigoSlave();
 
             // The first call fails and reconnects; the next one goes through.
@@ -74,6 +84,8 @@ namespace frigoTests
             Assert.Equal(0xFF47, device.registers[0x200]);
             Assert.False(reader.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
             Assert.True(reader.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
+            Assert.False(timedOut.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
+            Assert.True(timedOut.ReadData(FRIGOBUS_ID.NUM_S1TEMP_DC).getValid());
         }
 
         [Fact]

@@ -136,7 +136,11 @@ namespace modbus_lib
                     {
                         if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(2), false))
                         {
-                            mdbSocket.Close();
+                            // Only the socket is closed, as in the catch below. That ends the pending
+                            // connect, whose completion sets this wait handle: it is awaited so that
+                            // finally does not close the handle first.
+                            mdbSocket.Client.Close();
+                            result.AsyncWaitHandle.WaitOne();
                             throw new TimeoutException();
                         }
                         else
@@ -157,6 +161,9 @@ namespace modbus_lib
                 }
                 catch
                 {
+                    // Only the socket is released, not the TcpClient: a closed TcpClient throws on
+                    // Connected, and the next read would then never reconnect.
+                    mdbSocket?.Client?.Close();
                     myBool = false;
                 }
  
