@@ -81,7 +81,7 @@ namespace modbus_lib
 
     }
 
-    //classe per l'utilizzo del dizionario con cfgFile e frigabus
+    //classe per l'utilizzo del dizionario con cfgFile e frigobus
     /// <summary>
     /// Classe di supporto
     /// </summary>
