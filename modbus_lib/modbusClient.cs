@@ -101,9 +101,8 @@ namespace modbus_lib
         private MODBUS_CONNECTION_RESULT connect()
         {
             //tenta la connessione, crea il socket etc.
-            bool myBool = false;
-            myBool = createSocket(this.deviceIP);
-            if (myBool )
+            bool connected = createSocket(this.deviceIP);
+            if (connected)
             {
                 return MODBUS_CONNECTION_RESULT.ACK;
             }
@@ -119,19 +118,15 @@ namespace modbus_lib
         /// </summary>
         private bool createSocket(String ip)
         {
-            bool myBool = true;
+            bool connected = true;
             //crea un nuovo socket
-            if (myBool)
+            if (connected)
             {
                 try//trying to connect
                 {
-                    Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream,ProtocolType.Tcp);
                     IPAddress ipAdd = IPAddress.Parse(ip);
-                    IPEndPoint remoteEP = new IPEndPoint(ipAdd, portMDB);
-                    mdbSocket = null;
                     mdbSocket = new TcpClient();
-                    IAsyncResult result = mdbSocket.BeginConnect(ip, portMDB,null,null);
-                    var success = result.AsyncWaitHandle;
+                    IAsyncResult result = mdbSocket.BeginConnect(ipAdd, portMDB,null,null);
                     try
                     {
                         if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(2), false))
@@ -152,7 +147,7 @@ namespace modbus_lib
                     }
                     finally
                     {
-                        success.Close();
+                        result.AsyncWaitHandle.Close();
                     }
                     
                     mdbStream = mdbSocket.GetStream();                    
@@ -164,12 +159,12 @@ namespace modbus_lib
                     // Only the socket is released, not the TcpClient: a closed TcpClient throws on
                     // Connected, and the next read would then never reconnect.
                     mdbSocket?.Client?.Close();
-                    myBool = false;
+                    connected = false;
                 }
  
             }
 
-            return myBool;
+            return connected;
 
         }//binding socket code
         /*LETTURA SCRITTURA*/
@@ -332,8 +327,8 @@ namespace modbus_lib
             Buffer.BlockCopy(TID, 0, retCommand, 0, 2);
             Buffer.BlockCopy(PID, 0, retCommand, 2, 2);
             Buffer.BlockCopy(len, 0, retCommand, 4, 2);
-            Buffer.SetByte(retCommand, 6, 1);
-            Buffer.SetByte(retCommand, 7, 0x10);
+            Buffer.SetByte(retCommand, 6, deviceID);
+            Buffer.SetByte(retCommand, 7, (byte)MODBUS_FUNCTION.WR_REG);
             Buffer.BlockCopy(dataAddress, 0, retCommand, 8,2);
             Buffer.BlockCopy(dataLenghtW, 0, retCommand, 10, 2);
             Buffer.SetByte(retCommand, 12, a_ByteCount);
@@ -381,8 +376,8 @@ namespace modbus_lib
             Buffer.BlockCopy(rLNC, 0, readBufferCommand, 4, 2);//da qui in poi devo salvare dei dati interessanti.
 
             //converto i dati nella parte utile del packet
-            Buffer.SetByte(mdxPacket, 0, 1);//indirizzo slave
-            Buffer.SetByte(mdxPacket, 1, 3);//funzione modbus
+            Buffer.SetByte(mdxPacket, 0, deviceID);//indirizzo slave
+            Buffer.SetByte(mdxPacket, 1, (byte)MODBUS_FUNCTION.RD_REG);//funzione modbus
 
             //utilizzo le altre entries
             Buffer.BlockCopy(dAddress, 0, mdxPacket, 2, dAddress.Length);
@@ -416,7 +411,7 @@ namespace modbus_lib
             readAll(rLength);//la prossima parte è il resto della lunghezza della risposta,qui per ora ci schifiamo
             mdbStream.ReadByte();//device id
             int function = mdbStream.ReadByte();//read function
-            int got = function == 0x10 ? 4 : mdbStream.ReadByte();//obtain length re
+            int got = function == (int)MODBUS_FUNCTION.WR_REG ? 4 : mdbStream.ReadByte();//obtain length re
             // -1 is the end of the stream: the device has closed the connection.
             if (got < 0) throw new IOException("connection closed by the device");
             length = (Byte)got;
