@@ -104,7 +104,7 @@ namespace modbus_lib
                 {
                     // The first field is the register address in hex, e.g. "0104" parses to 260.
                     String p = s.Split(' ')[0];
-                    ushort e = ushort.Parse(p.ToString(), System.Globalization.NumberStyles.HexNumber);
+                    ushort e = ushort.Parse(p, System.Globalization.NumberStyles.HexNumber);
                     ret = (FRIGOBUS_ID)e;
                 }
             }

@@ -58,7 +58,7 @@ namespace modbus_lib
         /// </summary>
         /// <returns>Restituisce la lunghezza in byte del parametro</returns>
         public ushort getLenByte() { return (ushort)(len*2); }
-        public FRIGOBUS_ID getEnumID() { return (FRIGOBUS_ID)((ushort)(this.address)); }
+        public FRIGOBUS_ID getEnumID() { return (FRIGOBUS_ID)this.address; }
 
         /// <summary>
         /// Parses one dictionary entry. For example, "0108 uns32 R 4 ..." gives address 264, length
@@ -136,26 +136,24 @@ namespace modbus_lib
                     Array.Reverse(content);
                     break;
                 case "sig16":
-                    int f = cmd.getCoefficient();
                     ret = Decimal.Parse(sVal, new System.Globalization.CultureInfo("it-IT"));
-                    content = BitConverter.GetBytes((Int16)(f*(Decimal)ret));
+                    content = BitConverter.GetBytes((Int16)(cmd.getCoefficient()*(Decimal)ret));
                     Array.Reverse(content);
                     break;
                 case "uns32":
-                    int ff = cmd.getCoefficient();
                     ret = Decimal.Parse(sVal, new System.Globalization.CultureInfo("it-IT"));
-                    content = BitConverter.GetBytes((uint)(ff * (Decimal)ret));
+                    content = BitConverter.GetBytes((uint)(cmd.getCoefficient() * (Decimal)ret));
                     Array.Reverse(content);
                     break;
                 // Strings become ASCII bytes of the string's own length. They are not padded to
                 // the register size.
                 case "ch[16]":
-                    ret = (String)sVal;
-                    content = Encoding.ASCII.GetBytes((String)ret);
+                    ret = sVal;
+                    content = Encoding.ASCII.GetBytes(sVal);
                     break;
                 case "ch[8]":
-                    ret = (String)sVal;
-                    content = Encoding.ASCII.GetBytes((String)ret);
+                    ret = sVal;
+                    content = Encoding.ASCII.GetBytes(sVal);
                     break;
                 default:
                     ret = Decimal.Parse(sVal, new System.Globalization.CultureInfo("it-IT"));
@@ -222,7 +220,7 @@ namespace modbus_lib
         private void buildCfg(System.IO.FileInfo cfgfile)
         {
             //leggo e faccio due robe
-            frigobusDictionary idc = new frigobusDictionary();
+            frigobusDictionary dictionary = new frigobusDictionary();
             System.IO.StreamReader sr = cfgfile.OpenText();
             try
             {
@@ -235,12 +233,12 @@ namespace modbus_lib
                         if (str.Split(';').Length > 1)
                         {
                             String SID = str.Split(';')[0];
-                            String vv = str.Split(';')[1];
-                            String fs = idc.getStringFromId(SID);
+                            String dataString = str.Split(';')[1];
+                            String dictionaryString = dictionary.getStringFromId(SID);
                             //poi dico al buildcfg di devo creare un cfgentry da questi.
-                            if (fs != "")
+                            if (dictionaryString != "")
                             {
-                                frigocfgEntry tmp = new frigocfgEntry(fs, vv, SID);
+                                frigocfgEntry tmp = new frigocfgEntry(dictionaryString, dataString, SID);
                                 if (tmp.isWritable()) { localConf.Add(tmp); confValid=true; }
                             }
                         }
@@ -287,9 +285,8 @@ namespace modbus_lib
             //costruttore costruisce un dizionario SID:command
             dict = new Hashtable();
             //faccio la new onTheFly
-            frigobusDictionary idc = new frigobusDictionary();
-            String[] str = idc.getStrings();
-            foreach (String s in str)
+            frigobusDictionary dictionary = new frigobusDictionary();
+            foreach (String s in dictionary.getStrings())
             {
                 // Trimmed so that the _DC suffix test in frigoCommand sees the real end of the
                 // name.
@@ -364,12 +361,11 @@ namespace modbus_lib
             int result = 0;
             int verified = 0;
 
-            //find the length of the dictionary
-            var cntr2 = conf.getConf().OfType<frigocfgEntry>();
-            int cnt2 = cntr2.Count();
-            setWriteAmount?.Invoke(cnt2);
+            //find the length of the configuration
+            List<frigocfgEntry> entries = conf.getConf();
+            setWriteAmount?.Invoke(entries.Count);
 
-            foreach (frigocfgEntry m in cntr2)
+            foreach (frigocfgEntry m in entries)
             {
                 FRIGOBUS_ID id = m.getID();
                 byte[] writeBuf = m.getContent();
@@ -385,10 +381,7 @@ namespace modbus_lib
                     // that Equals compares like with like, e.g. a boxed short with a boxed short.
                     byte[] buff = modbusIO.getWriteBuf();
                     Response a = new Response(buff, m_type);
-                    frigoReadData tmp = new frigoReadData(a.getAnswer(), true);
-                    object b = tmp.getData();
-                    object c = r.getData();
-                    if (b.Equals(c))
+                    if (a.getAnswer().Equals(r.getData()))
                     {
                         verified++;
                         setVerifiedAmount?.Invoke(verified);
@@ -413,34 +406,33 @@ namespace modbus_lib
             {
                 // Reverse works on the stored array in place, so a second getAnswer call on the
                 // same Response decodes reversed bytes.
-                byte[] myResponseAnswer = answer;
                 switch (responseType)
                 {
                     case ("uns16"):
                         //currently implementing UINT16
-                        Array.Reverse(myResponseAnswer);
-                        genericAnswer = BitConverter.ToUInt16(myResponseAnswer, 0);
+                        Array.Reverse(answer);
+                        genericAnswer = BitConverter.ToUInt16(answer, 0);
                         break;
                     case ("sig16"):
                         //currently implementing INT16
-                        Array.Reverse(myResponseAnswer);
-                        genericAnswer = BitConverter.ToInt16(myResponseAnswer, 0);
+                        Array.Reverse(answer);
+                        genericAnswer = BitConverter.ToInt16(answer, 0);
                         break;
                     case ("uns32"):
-                        Array.Reverse(myResponseAnswer);
-                        genericAnswer = BitConverter.ToUInt32(myResponseAnswer, 0);
+                        Array.Reverse(answer);
+                        genericAnswer = BitConverter.ToUInt32(answer, 0);
                         break;
                     case ("ch[16]"):
                         // Decoded as UTF-8, with surrounding whitespace and trailing NUL padding
                         // removed.
-                        genericAnswer = Encoding.UTF8.GetString(myResponseAnswer).Trim().TrimEnd('\0');
+                        genericAnswer = Encoding.UTF8.GetString(answer).Trim().TrimEnd('\0');
                         break;
                     case ("ch[8]"):
-                        genericAnswer = Encoding.UTF8.GetString(myResponseAnswer).Trim().TrimEnd('\0');
+                        genericAnswer = Encoding.UTF8.GetString(answer).Trim().TrimEnd('\0');
                         break;
                     default:
-                        Array.Reverse(myResponseAnswer); 
-                        genericAnswer = BitConverter.ToUInt16(myResponseAnswer, 0);
+                        Array.Reverse(answer); 
+                        genericAnswer = BitConverter.ToUInt16(answer, 0);
                         break;
                 }//SWITCH
 
