@@ -50,7 +50,7 @@ namespace frontDisplay
             IEnumerable<Button> btns = this.Controls.OfType<Button>().AsEnumerable();
             foreach (Button b in btns)
             {
-                if ((String)b.Tag != "" && (String)b.Tag != null && (String)b.Tag != "" && myLang.ContainsKey(b.Tag))
+                if ((String)b.Tag != "" && (String)b.Tag != null && myLang.ContainsKey(b.Tag))
                 {
                     b.Text = myLang[b.Tag].ToString();
                 }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using modbus_lib;
-using frontDisplay;
 
 namespace frontDisplay
 {
@@ -72,15 +71,15 @@ public partial class frontFrigo : UserControl
 
         if (FF_Connected == FRIGOBUS_CONNECTION_RESULT.ACK)
         {
-            UInt16 scartoT = 0;
+            UInt16 tipoFrigo = 0;
             frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.MISC_T06_TIPO_FRIGO, 2);
             if (resData0.getValid())
-                scartoT = (UInt16)resData0.getData();
+                tipoFrigo = (UInt16)resData0.getData();
 
             // A device type of zero, or a failed read, means the host is not accepted as a
             // refrigerator. In that case the control disposes itself, and the caller must not use
             // it afterwards.
-            if (scartoT != 0)
+            if (tipoFrigo != 0)
             {
                 opening(ip);
                 // Write and verify progress from the bus is forwarded to confWrite, so loadConf
@@ -167,11 +166,7 @@ public partial class frontFrigo : UserControl
 
         // Only whether the read succeeds matters here; the value itself is not checked.
         frigoReadData resData0 = FF_currentBus.ReadData(FRIGOBUS_ID.MISC_T06_TIPO_FRIGO,2);
-        if (resData0.getValid())
-        {
-            UInt16 scartoT = (UInt16)resData0.getData();
-        }
-        else
+        if (!resData0.getValid())
         {
             ret = false;
         }
@@ -261,7 +256,7 @@ public partial class frontFrigo : UserControl
             if ((string)b.Tag != "" && (string)b.Tag != null)
             {
                 // Controls whose tag has no entry keep their designer text.
-                if ((string)b.Tag != "" && myLang.ContainsKey(b.Tag))
+                if (myLang.ContainsKey(b.Tag))
                     b.Text = myLang[b.Tag].ToString();
             }
         }
@@ -413,18 +408,18 @@ public partial class frontFrigo : UserControl
         {
             // The raw value is a signed count of tenths of a degree Celsius. For example, 231
             // shows as 23.1 °C.
-            Int16 scartoT = (Int16)resData0.getData();
+            Int16 tempDC = (Int16)resData0.getData();
 
             if (fUnit == false) // Celsius
             {
-                tempExp = scartoT;
+                tempExp = tempDC;
                 unit = " °C";
             }
             else
             {
                 // 0.18 × tenths equals °C × 1.8. Scaling by 10, rounding, then dividing below
                 // keeps one decimal: 231 gives 73.58, then 736, then 73.6 °F.
-                tempExp = (0.18 * scartoT + 32);          // temperatura in fahreneit
+                tempExp = (0.18 * tempDC + 32);          // temperatura in fahreneit
                 tempExp = tempExp * 10;
                 tempExp = Math.Round(tempExp);
                 unit = " °F";
@@ -560,7 +555,7 @@ public partial class frontFrigo : UserControl
     }
     #endregion
 
-    #region BUTTTON CLICK HANDLER
+    #region BUTTON CLICK HANDLER
 
     private void btnLoad_Click(object sender, EventArgs e)
     {
